@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace wimp
+{
+    using System.Windows;
+
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : Application
+    {
+
+    }
+}

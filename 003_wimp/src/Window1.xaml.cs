@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Collections.ObjectModel;
+using wimp.Properties;
+using Common;
+using System.Windows.Media;
+
+
+
+
+
+namespace wimp
+{
+    /// <summary>
+    /// Interaction logic for Window1.xaml
+    /// </summary>
+    /// 
+
+
+
+    public partial class Window1 : Window, IEdit
+    {
+        private List<myListElement> startElements;
+        private List<myListElement> stopElements;
+        private ObservableCollection<myListElement>  startCollection;
+        private ObservableCollection<myListElement>  stopCollection;
+        private ObservableCollection<String> startTriggerCollection;
+        private ObservableCollection<String> stopActCollection;
+        private bool editing;
+        private CompoData cd = new CompoData();
+        
+        public Window1()
+        {
+            InitializeComponent();
+
+            initStates();
+            editing = false;
+            // initStates must run first, since the collections are copied from startElements and
+            // stopElements.
+            startCollection = new ObservableCollection<myListElement>(startElements);
+            startListBox.ItemsSource = startCollection;
+            
+
+            startTriggerCollection = new ObservableCollection<string>();
+            startListTriggerBox.ItemsSource = startTriggerCollection;
+
+            stopCollection = new ObservableCollection<myListElement>(stopElements);
+            stopListBox.ItemsSource = stopCollection;
+
+            stopActCollection = new ObservableCollection<string>();
+            StopActListBox.ItemsSource = stopActCollection;
+
+            savedelements.addEditListner(this);
+        }
+
+        //Setter oppp alle mulige elementer i sammensetningen der navn på enhetene er forskjellig fra eventene
+        private void initStates()
+        {
+            nameStatesController nc  = nameStatesController.getInstance();
+            ImageSourceConverter c = new ImageSourceConverter();
+            
+
+            startElements = new List<myListElement>();
+            // Every start device carries its trigger states from nameStatesController. These
+            // states fill the second column.
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"), nameUnits.UnitName.GROUP, nc.getTrigger(nameUnits.UnitName.GROUP)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"), nameUnits.UnitName.FRAME, nc.getTrigger(nameUnits.UnitName.FRAME)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"), nameUnits.UnitName.ALARM, nc.getTrigger(nameUnits.UnitName.ALARM)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"), nameUnits.UnitName.FIRESENSOR, nc.getTrigger(nameUnits.UnitName.FIRESENSOR)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"), nameUnits.UnitName.MOVIMENTSENSOR, nc.getTrigger(nameUnits.UnitName.MOVIMENTSENSOR)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.RED, nc.getTrigger(nameUnits.UnitName.RED)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.GREEN, nc.getTrigger(nameUnits.UnitName.GREEN)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.YELLOW, nc.getTrigger(nameUnits.UnitName.YELLOW)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/minlok.png"), nameUnits.UnitName.LOCATION, nc.getTrigger(nameUnits.UnitName.LOCATION)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"), nameUnits.UnitName.COFFEE, nc.getTrigger(nameUnits.UnitName.COFFEE)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/var.png"), nameUnits.UnitName.WATHER, nc.getTrigger(nameUnits.UnitName.WATHER)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"), nameUnits.UnitName.TV, nc.getTrigger(nameUnits.UnitName.TV)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/dor.png"), nameUnits.UnitName.DOOR, nc.getTrigger(nameUnits.UnitName.DOOR)));
+
+
+            // The stop list holds only devices that have actions. LOCATION, WATHER and DOOR appear
+            // only as start devices.
+            stopElements = new List<myListElement>();
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"), nameUnits.UnitName.GROUP, nc.getAction(nameUnits.UnitName.GROUP)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"), nameUnits.UnitName.FRAME, nc.getAction(nameUnits.UnitName.FRAME)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"), nameUnits.UnitName.ALARM, nc.getAction(nameUnits.UnitName.ALARM)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"), nameUnits.UnitName.FIRESENSOR, nc.getAction(nameUnits.UnitName.FIRESENSOR)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"), nameUnits.UnitName.MOVIMENTSENSOR, nc.getAction(nameUnits.UnitName.MOVIMENTSENSOR)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.RED, nc.getAction(nameUnits.UnitName.RED)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.GREEN, nc.getAction(nameUnits.UnitName.GREEN)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.YELLOW, nc.getAction(nameUnits.UnitName.YELLOW)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"), nameUnits.UnitName.COFFEE, nc.getAction(nameUnits.UnitName.COFFEE)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"), nameUnits.UnitName.TV, nc.getAction(nameUnits.UnitName.TV)));
+                        
+        }
+
+        //Legger til sammensetningen i 
+        private void button1_Click(object sender, RoutedEventArgs e)
+        {
+            // Outside editing, a fresh CompoData is made so a rule already handed to savedelements
+            // is not overwritten by the next one. While editing, the loaded object is refilled in
+            // place.
+            if (!editing)
+            {
+                cd = new CompoData();
+            }
+            // The stored elements are the same instances held in startCollection and
+            // stopCollection. triggerAct is written onto those shared instances.
+            cd.StartMle = (myListElement)startListBox.SelectedItem;
+            cd.StartMle.triggerAct = startListTriggerBox.SelectedItem.ToString();
+            cd.StopMle = (myListElement)stopListBox.SelectedItem;
+            cd.StopMle.triggerAct = StopActListBox.SelectedItem.ToString();
+            // The display text follows the pattern "<start text> <trigger> : <stop text>
+            // <action>", for example "A on : B off".
+            cd.comp = (((myListElement)startListBox.SelectedItem).getText()) + " "
+                    + startListTriggerBox.SelectedItem.ToString() + " : "
+                    + ((myListElement)stopListBox.SelectedItem).getText() + " "
+                    + StopActListBox.SelectedItem.ToString();
+            savedelements.addComposistion(cd);
+            // resetGUI runs before savedelements is re-enabled. Clearing the start selection does
+            // not disable the saved list again, so the list stays enabled after the add.
+            resetGUI();
+            // Only this handler re-enables the saved list after a start device selection disabled
+            // it.
+            savedelements.IsEnabled = true;
+            editing = false;
+            
+        }
+
+        //Nullstiller alt
+        private void button2_Click(object sender, RoutedEventArgs e)
+        {
+            resetGUI();
+        }
+
+        //Nullstiller alt på GUI
+        private void resetGUI()
+        {
+            startEnhetValgt.Content = null;
+            
+            // Setting SelectedIndex to -1 raises SelectionChanged. The start handler ignores -1,
+            // and the trigger handler disables the stop list.
+            startListBox.SelectedIndex = -1;
+            startListTriggerBox.SelectedIndex = -1;
+
+
+
+            // Clearing stopActCollection drops the action selection. That change disables button1
+            // through StopActListBox_SelectionChanged.
+            startTriggerCollection.Clear();
+            stopActCollection.Clear();
+            
+         
+            startListTriggerBox.IsEnabled = false;
+            stopListBox.IsEnabled = false;  
+            StopActListBox.IsEnabled = false;
+               
+            
+            button1.IsEnabled = false;
+        }
+        
+
+        //funskjon for å endre i denne composisjonen i en tidligere composisjon 
+        void IEdit.SetEdit(CompoData cd)
+        {
+            // Order matters here. Selecting the start device fills startTriggerCollection, so the
+            // trigger below can be matched. Selecting the trigger enables stopListBox.
+            startListBox.SelectedItem = cd.StartMle;
+            // editing is still false at this point, so this selection clears the stop device. The
+            // stop device is therefore set only after this line.
+            startListTriggerBox.SelectedItem = cd.StartMle.triggerAct;
+            // Selecting the stop device fills stopActCollection, so the action below can be found
+            // and selected.
+            stopListBox.SelectedItem = cd.StopMle;
+            StopActListBox.SelectedItem = cd.StopMle.triggerAct;
+
+            // This is set after the selections so the loaded stop device is not cleared by the
+            // trigger handler. The next add then refills the loaded CompoData.
+            editing = true;
+        }
+
+       
+
+        private void startListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The guard skips the deselection caused by resetGUI, so the labels and lists are not
+            // refilled with nothing.
+            if (startListBox.SelectedIndex != -1)
+            {
+                myListElement tmpMLE = (myListElement)startListBox.SelectedItem;
+                // The label gets a new element built from the image source and text. The selected
+                // list item itself is not placed in the label.
+                myListElement tmpMLE2 = new myListElement(tmpMLE.img.Source, tmpMLE.getText());
+                startEnhetValgt.Content = tmpMLE2;
+                // The old device's triggers are removed so only the new device's states are
+                // offered.
+                startTriggerCollection.Clear();
+
+                foreach (string state in tmpMLE.state)
+                {
+                    startTriggerCollection.Add(state);
+
+                }
+                startListTriggerBox.IsEnabled = true;
+
+                // When a device has a single trigger, it is chosen automatically so the user can
+                // move straight on.
+                if (startTriggerCollection.Count == 1)
+                {
+                    startListTriggerBox.SelectedIndex = 0;
+                    startListTriggerBox.Focus();
+                }
+
+                // The saved list stays disabled while a new rule is being built.
+                savedelements.IsEnabled = false;
+                
+            }
+        }
+
+        private void startListTriggerBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            
+            // Outside editing, any change of trigger clears the chosen stop device, so the rule's
+            // second half must be picked again.
+            if (!editing)
+            {
+                stopListBox.SelectedItem = null;
+            }
+            // A trigger must be chosen before a stop device can be picked.
+            if (startListTriggerBox.SelectedIndex != -1)
+            {
+                stopListBox.IsEnabled = true;
+
+                startTriggerValgt.Content = startListTriggerBox.SelectedItem;
+            }
+            else if (!editing)
+            {
+                stopListBox.IsEnabled = false;
+                startTriggerValgt.Content = null;
+            }
+        }
+
+        private void StopActListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The add button is enabled only once an action is chosen, since button1_Click reads
+            // all four selections.
+            if (StopActListBox.SelectedItem != null)
+            {               
+                button1.IsEnabled = true;
+                stopActValgt.Content = StopActListBox.SelectedItem;
+            }
+            else
+            {
+                button1.IsEnabled = false;
+                stopActValgt.Content = null;
+            }
+        }
+
+        private void stopListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            myListElement tmpMLE = (myListElement)stopListBox.SelectedItem;
+            // The actions are cleared first, so a null stop device leaves the action list empty
+            // and the add button disabled.
+            stopActCollection.Clear();
+            if (tmpMLE != null)
+            {
+                                     
+                foreach (string state in tmpMLE.state)
+                {
+                    stopActCollection.Add(state);                    
+                }
+                // When a device has a single action, it is chosen automatically, which enables the
+                // add button.
+                if (stopActCollection.Count == 1)
+                {
+                    StopActListBox.SelectedIndex = 0;
+                }
+                StopActListBox.IsEnabled = true;
+                myListElement tmpMLE2 = new myListElement(tmpMLE.img.Source, tmpMLE.getText());
+                stopEnhetValgt.Content = tmpMLE2;
+            }
+            else
+            {
+                StopActListBox.IsEnabled = false;
+                stopEnhetValgt.Content = null;
+            }
+        }
+
+       
+        
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Common;
+using System.Collections.ObjectModel;
+
+namespace wizard
+{
+    /// <summary>
+    /// Interaction logic for StopUnit.xaml
+    /// </summary>
+    public partial class StopUnit : UserControl
+    {
+        /// <summary>
+        /// Owning window. It is assigned by Window1's constructor before any handler can run.
+        /// </summary>
+        public Window1 win { get; set; }
+        public ObservableCollection<string> actionCollection { get; set; }
+
+        public StopUnit()
+        {
+            InitializeComponent();
+            ImageSourceConverter isc = new System.Windows.Media.ImageSourceConverter();
+            actionCollection = new ObservableCollection<string>();
+            stopTriggerList.ItemsSource = actionCollection;
+            initState(isc);
+        }
+
+        /// <summary>
+        /// Offers fewer units than StartUnit. UnitName 7, 0 and 12 have no entry here, so they can
+        /// start a rule but never act in one.
+        /// </summary>
+        private void initState(ImageSourceConverter isc)
+        {
+            nameStatesController nsc = nameStatesController.getInstance();
+
+            stopList.Items.Add(new Common.myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"),
+                    (nameUnits.UnitName)1, nsc.getAction((nameUnits.UnitName)1)));
+
+            stopList.Items.Add(new myListElement(
+                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"),
+                     (nameUnits.UnitName)8, nsc.getAction((nameUnits.UnitName)8)));
+
+            stopList.Items.Add(new myListElement(
+                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"),
+                     (nameUnits.UnitName)10, nsc.getAction((nameUnits.UnitName)10)));
+
+            stopList.Items.Add(new myListElement(
+                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"),
+                     (nameUnits.UnitName)2, nsc.getAction((nameUnits.UnitName)2)));
+
+            stopList.Items.Add(new myListElement(
+                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"),
+                      (nameUnits.UnitName)3, nsc.getAction((nameUnits.UnitName)3)));
+
+            stopList.Items.Add(new myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (nameUnits.UnitName)5, nsc.getAction((nameUnits.UnitName)5)));
+
+            stopList.Items.Add(new myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (nameUnits.UnitName)4, nsc.getAction((nameUnits.UnitName)4)));
+
+            stopList.Items.Add(new myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                   (nameUnits.UnitName)6, nsc.getAction((nameUnits.UnitName)6)));
+
+
+            stopList.Items.Add(new myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"),
+                     (nameUnits.UnitName)9, nsc.getAction((nameUnits.UnitName)9)));
+
+            stopList.Items.Add(new myListElement(
+                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"),
+                   (nameUnits.UnitName)11, nsc.getAction((nameUnits.UnitName)11)));
+
+
+        }
+
+        /// <summary>
+        /// buttonNxt is only enabled while an action is selected, so both lists hold a choice here.
+        /// Setting win.stop also notifies the summary page before the switch.
+        /// </summary>
+        private void button1_Click(object sender, RoutedEventArgs e)
+        {
+            win.stop = (myListElement)stopList.SelectedItem;
+            win.setState(Window1.STOP_SUMUP);
+
+        }
+
+        /// <summary>
+        /// Going back keeps the start page's selections, so the user can change or confirm them.
+        /// </summary>
+        private void button2_Click(object sender, RoutedEventArgs e)
+        {
+            win.setState(Window1.START);
+        }
+
+        /// <summary>
+        /// Handles stopList despite its name, as wired in the XAML. An index of -1 comes from
+        /// newButton_Click clearing the selection.
+        /// </summary>
+        private void startList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (stopList.SelectedIndex != -1)
+            {
+                imageStop.Source = ((myListElement)stopList.SelectedItem).getImageSource();
+                imgStopLabel.Content = ((myListElement)stopList.SelectedItem).getText();
+                stopTriggerList.IsEnabled = true;
+                imageStop.IsEnabled = true;
+                imgStopLabel.IsEnabled = true;
+                // Clearing the actions deselects stopTriggerList, which disables buttonNxt until a
+                // new action is picked.
+                actionCollection.Clear();
+                foreach (String w in nameStatesController.getInstance().getAction(((myListElement)stopList.SelectedItem).nameEnum))
+                {
+                    actionCollection.Add(w);
+                }
+
+            }
+        }
+
+        /// <summary>
+        /// Copies the chosen start unit into this page's preview. It is called from the win.start
+        /// setter and on entering STOP. Whenever win.start is non-null a trigger must be selected
+        /// on the start page, or ToString on the null selection throws.
+        /// </summary>
+        public void updateStartUnit()
+        {
+            if (win.start != null)
+            {
+                imgStartLabel.Content = win.start.getText() + "\n" + win.myStartUnit.startTriggerList.SelectedItem.ToString();
+                imageStart.Source = win.start.getImageSource();
+            }
+
+        }
+
+        /// <summary>
+        /// Handles stopTriggerList. Next stays enabled only while an action is selected; index -1
+        /// arrives when the actions are refilled or cleared.
+        /// </summary>
+        private void startTriggerList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (stopTriggerList.SelectedIndex != -1)
+            {
+                imgStopLabel.Content = ((myListElement)stopList.SelectedItem).getText()
+                    + "\n(" + stopTriggerList.SelectedItem.ToString() + ")";
+                buttonNxt.IsEnabled = true;
+            }
+            else
+                buttonNxt.IsEnabled = false;
+        }
+
+
+    }
+}
