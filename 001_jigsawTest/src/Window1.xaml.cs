@@ -6,7 +6,7 @@ using System.Windows.Media;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.Windows.Media.Effects;
-using Common.nameUnits;
+using static Common.nameUnits;
 using Common;
 
 
@@ -285,14 +285,14 @@ namespace jigsawTest
             {
                 DrawCanvas.Children.Remove(imi.img);
                 DrawCanvas.Children.Remove(imi.cb);
-                DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.connectedTO.img) - 1, imi.img);
+                DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.connectedTO.img), imi.img);
                 DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.connectedTO.img) + 1, imi.cb);
             }
             else
             {
                 DrawCanvas.Children.Remove(imi.connectedTO.img);
                 DrawCanvas.Children.Remove(imi.connectedTO.cb);
-                DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.img) - 1, imi.connectedTO.img);
+                DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.img), imi.connectedTO.img);
                 DrawCanvas.Children.Insert(DrawCanvas.Children.IndexOf(imi.img) + 1, imi.connectedTO.cb);
             }
 
@@ -332,16 +332,16 @@ namespace jigsawTest
             DrawCanvas.Children.Add(newImg);
             ImageInfo imi2 = new ImageInfo();
             imi2.img = newImg;
-            // Capture moves to the copy and a move is replayed right away so the copy jumps under
-            // the pointer without waiting for the next mouse event.
-            newImg.CaptureMouse();
-            img_PreviewMouseMove(newImg, e);
-            // The combo box is attached after the replayed move, so during that call imi2.cb is
-            // still null.
+            // The combo box is attached before the replayed move, since a move that snaps the copy
+            // to a receiver places its combo box too.
             ComboBox cb = new ComboBox();
             imi2.cb = cb;
             imi2.cb.SelectionChanged += new SelectionChangedEventHandler(cb_SelectionChanged);
             FindStates(imi2, img.Name);
+            // Capture moves to the copy and a move is replayed right away so the copy jumps under
+            // the pointer without waiting for the next mouse event.
+            newImg.CaptureMouse();
+            img_PreviewMouseMove(newImg, e);
             
             }
 
@@ -368,51 +368,51 @@ namespace jigsawTest
         {
             //bygge EH ComboBoxer
             if (name.Equals("bad"))
-                imi4.nameEnum = UnitName.validBad;
+                imi4.nameEnum = UnitName.lysBad;
             else if (name.Equals("stue"))
-                imi4.nameEnum = UnitName.validStue;
+                imi4.nameEnum = UnitName.lysStue;
             else if (name.Equals("soverom"))
-                imi4.nameEnum = UnitName.validSoverom;
+                imi4.nameEnum = UnitName.lysSov;
             else if (name.Equals("bad1"))
-                imi4.nameEnum = UnitName.validBad;
+                imi4.nameEnum = UnitName.lysBad;
             else if (name.Equals("stue1"))
-                imi4.nameEnum = UnitName.validStue;
+                imi4.nameEnum = UnitName.lysStue;
             else if (name.Equals("soverom1"))
-                imi4.nameEnum = UnitName.validSoverom;
+                imi4.nameEnum = UnitName.lysSov;
             else if (name.Equals("ramme"))
-                imi4.nameEnum = UnitName.validMaling;
+                imi4.nameEnum = UnitName.ramme;
             else if (name.Equals("ramme1"))
-                imi4.nameEnum = UnitName.validMaling;
+                imi4.nameEnum = UnitName.ramme;
             else if (name.Equals("mobil"))
-                imi4.nameEnum = UnitName.validMobil;
+                imi4.nameEnum = UnitName.mobil;
             else if (name.Equals("mobil1"))
-                imi4.nameEnum = UnitName.validMobil;
+                imi4.nameEnum = UnitName.mobil;
             else if (name.Equals("roykvarsler"))
-                imi4.nameEnum = UnitName.validRoykvarsler;
+                imi4.nameEnum = UnitName.roykvarsler;
             else if (name.Equals("innbruddsalarm"))
-                imi4.nameEnum = UnitName.validInnbruddsalarm;
+                imi4.nameEnum = UnitName.innbrudd;
             else if (name.Equals("roykvarsler1"))
-                imi4.nameEnum = UnitName.validRoykvarsler;
+                imi4.nameEnum = UnitName.roykvarsler;
             else if (name.Equals("innbruddsalarm1"))
-                imi4.nameEnum = UnitName.validInnbruddsalarm;
+                imi4.nameEnum = UnitName.innbrudd;
             else if (name.Equals("var1"))
-                imi4.nameEnum = UnitName.validVar;
+                imi4.nameEnum = UnitName.var;
             else if (name.Equals("lokasjon1"))
-                imi4.nameEnum = UnitName.validLokasjon;
+                imi4.nameEnum = UnitName.lokasjon;
             else if (name.Equals("kaffetrakter"))
-                imi4.nameEnum = UnitName.validKaffetrakter;
+                imi4.nameEnum = UnitName.kaffetrakter;
             else if (name.Equals("kaffetrakter1"))
-                imi4.nameEnum = UnitName.validKaffetrakter;
+                imi4.nameEnum = UnitName.kaffetrakter;
             else if (name.Equals("alarm"))
-                imi4.nameEnum = UnitName.validAlarm;
+                imi4.nameEnum = UnitName.vekkerklokke;
             else if (name.Equals("alarm1"))
-                imi4.nameEnum = UnitName.validAlarm;
+                imi4.nameEnum = UnitName.vekkerklokke;
             else if (name.Equals("tv"))
-                imi4.nameEnum = UnitName.validTV;
+                imi4.nameEnum = UnitName.tv;
             else if (name.Equals("tv1"))
-                imi4.nameEnum = UnitName.validTV;
+                imi4.nameEnum = UnitName.tv;
             else if (name.Equals("dor1"))
-                imi4.nameEnum = UnitName.validDor;
+                imi4.nameEnum = UnitName.dørklokke;
             
             
 

@@ -246,15 +246,15 @@ namespace Common
         }
 
         /// <summary>
-        /// A null name falls back to question.png. Any name is appended to a fixed absolute img
-        /// folder, so it must be a bare file name. For example, null resolves to question.png
-        /// inside that folder.
+        /// A null name falls back to question.png. Any name is appended to the img folder that the
+        /// build copies beside the program's exe, so it must be a bare file name. For example, null
+        /// resolves to question.png inside that folder.
         /// </summary>
         public ImageSource getImageSource(string name)
         {
             ImageSourceConverter isc = new ImageSourceConverter();
             if (name == null) name = "question.png";
-            name = "C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/" + name;
+            name = "pack://siteoforigin:,,,/img/" + name;
             return (ImageSource)isc.ConvertFromString(name);
         }
 

@@ -65,34 +65,34 @@ namespace wimp
             startElements = new List<myListElement>();
             // Every start device carries its trigger states from nameStatesController. These
             // states fill the second column.
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"), nameUnits.UnitName.GROUP, nc.getTrigger(nameUnits.UnitName.GROUP)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"), nameUnits.UnitName.FRAME, nc.getTrigger(nameUnits.UnitName.FRAME)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"), nameUnits.UnitName.ALARM, nc.getTrigger(nameUnits.UnitName.ALARM)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"), nameUnits.UnitName.FIRESENSOR, nc.getTrigger(nameUnits.UnitName.FIRESENSOR)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"), nameUnits.UnitName.MOVIMENTSENSOR, nc.getTrigger(nameUnits.UnitName.MOVIMENTSENSOR)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.RED, nc.getTrigger(nameUnits.UnitName.RED)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.GREEN, nc.getTrigger(nameUnits.UnitName.GREEN)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.YELLOW, nc.getTrigger(nameUnits.UnitName.YELLOW)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/minlok.png"), nameUnits.UnitName.LOCATION, nc.getTrigger(nameUnits.UnitName.LOCATION)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"), nameUnits.UnitName.COFFEE, nc.getTrigger(nameUnits.UnitName.COFFEE)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/var.png"), nameUnits.UnitName.WATHER, nc.getTrigger(nameUnits.UnitName.WATHER)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"), nameUnits.UnitName.TV, nc.getTrigger(nameUnits.UnitName.TV)));
-            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/dor.png"), nameUnits.UnitName.DOOR, nc.getTrigger(nameUnits.UnitName.DOOR)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"), nameUnits.UnitName.mobil, nc.getTrigger(nameUnits.UnitName.mobil)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"), nameUnits.UnitName.ramme, nc.getTrigger(nameUnits.UnitName.ramme)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"), nameUnits.UnitName.vekkerklokke, nc.getTrigger(nameUnits.UnitName.vekkerklokke)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"), nameUnits.UnitName.roykvarsler, nc.getTrigger(nameUnits.UnitName.roykvarsler)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"), nameUnits.UnitName.innbrudd, nc.getTrigger(nameUnits.UnitName.innbrudd)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysBad, nc.getTrigger(nameUnits.UnitName.lysBad)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysSov, nc.getTrigger(nameUnits.UnitName.lysSov)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysStue, nc.getTrigger(nameUnits.UnitName.lysStue)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/minlok.png"), nameUnits.UnitName.lokasjon, nc.getTrigger(nameUnits.UnitName.lokasjon)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"), nameUnits.UnitName.kaffetrakter, nc.getTrigger(nameUnits.UnitName.kaffetrakter)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/var.png"), nameUnits.UnitName.var, nc.getTrigger(nameUnits.UnitName.var)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"), nameUnits.UnitName.tv, nc.getTrigger(nameUnits.UnitName.tv)));
+            startElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/dor.png"), nameUnits.UnitName.dørklokke, nc.getTrigger(nameUnits.UnitName.dørklokke)));
 
 
-            // The stop list holds only devices that have actions. LOCATION, WATHER and DOOR appear
+            // The stop list holds only devices that have actions. lokasjon, var and dørklokke appear
             // only as start devices.
             stopElements = new List<myListElement>();
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"), nameUnits.UnitName.GROUP, nc.getAction(nameUnits.UnitName.GROUP)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"), nameUnits.UnitName.FRAME, nc.getAction(nameUnits.UnitName.FRAME)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"), nameUnits.UnitName.ALARM, nc.getAction(nameUnits.UnitName.ALARM)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"), nameUnits.UnitName.FIRESENSOR, nc.getAction(nameUnits.UnitName.FIRESENSOR)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"), nameUnits.UnitName.MOVIMENTSENSOR, nc.getAction(nameUnits.UnitName.MOVIMENTSENSOR)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.RED, nc.getAction(nameUnits.UnitName.RED)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.GREEN, nc.getAction(nameUnits.UnitName.GREEN)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"), nameUnits.UnitName.YELLOW, nc.getAction(nameUnits.UnitName.YELLOW)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"), nameUnits.UnitName.COFFEE, nc.getAction(nameUnits.UnitName.COFFEE)));
-            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"), nameUnits.UnitName.TV, nc.getAction(nameUnits.UnitName.TV)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"), nameUnits.UnitName.mobil, nc.getAction(nameUnits.UnitName.mobil)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"), nameUnits.UnitName.ramme, nc.getAction(nameUnits.UnitName.ramme)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"), nameUnits.UnitName.vekkerklokke, nc.getAction(nameUnits.UnitName.vekkerklokke)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"), nameUnits.UnitName.roykvarsler, nc.getAction(nameUnits.UnitName.roykvarsler)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"), nameUnits.UnitName.innbrudd, nc.getAction(nameUnits.UnitName.innbrudd)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysBad, nc.getAction(nameUnits.UnitName.lysBad)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysSov, nc.getAction(nameUnits.UnitName.lysSov)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"), nameUnits.UnitName.lysStue, nc.getAction(nameUnits.UnitName.lysStue)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"), nameUnits.UnitName.kaffetrakter, nc.getAction(nameUnits.UnitName.kaffetrakter)));
+            stopElements.Add(new myListElement((ImageSource)c.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"), nameUnits.UnitName.tv, nc.getAction(nameUnits.UnitName.tv)));
                         
         }
 

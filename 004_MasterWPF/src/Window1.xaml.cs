@@ -707,13 +707,16 @@ namespace MasterWPF
         }
 
         /// <summary>
-        /// Removes only the visuals; the connection stays in the list, unlike when the Delete key
-        /// is used.
+        /// Removes the selected connection from the list and from the canvas, as the Delete key
+        /// does.
         /// </summary>
         private void button1_Click(object sender, RoutedEventArgs e)
         {
             if (myLine.selected != null)
+            {
+                connections.removeLine(myLine.selected);
                 myLine.selected.deleteLine();
+            }
         }
     }
 }

@@ -41,59 +41,59 @@ namespace wizard
             nameStatesController nsc = nameStatesController.getInstance();
 
             startList.Items.Add(new Common.myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"),
                     (nameUnits.UnitName)1, nsc.getTrigger((nameUnits.UnitName)1)));
 
             startList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"),
                      (nameUnits.UnitName)8, nsc.getTrigger((nameUnits.UnitName)8)));
 
             startList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"),
                      (nameUnits.UnitName)10, nsc.getTrigger((nameUnits.UnitName)10)));
 
             startList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"),
                      (nameUnits.UnitName)2, nsc.getTrigger((nameUnits.UnitName)2)));
             startList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"),
                       (nameUnits.UnitName)3, nsc.getTrigger((nameUnits.UnitName)3)));
 
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                     (nameUnits.UnitName)5, nsc.getTrigger((nameUnits.UnitName)5)));
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                     (nameUnits.UnitName)4, nsc.getTrigger((nameUnits.UnitName)4)));
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                     (nameUnits.UnitName)6, nsc.getTrigger((nameUnits.UnitName)6)));
 
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/minlok.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/minlok.png"),
                      (nameUnits.UnitName)7, nsc.getTrigger((nameUnits.UnitName)7)));
 
 
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"),
                      (nameUnits.UnitName)9, nsc.getTrigger((nameUnits.UnitName)9)));
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/var.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/var.png"),
                      (nameUnits.UnitName)0, nsc.getTrigger((nameUnits.UnitName)0)));
 
 
             startList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"),
                    (nameUnits.UnitName)11, nsc.getTrigger((nameUnits.UnitName)11)));
 
             startList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/dor.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/dor.png"),
                    (nameUnits.UnitName)12, nsc.getTrigger((nameUnits.UnitName)12)));
         }
 

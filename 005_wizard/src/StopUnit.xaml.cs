@@ -36,44 +36,44 @@ namespace wizard
             nameStatesController nsc = nameStatesController.getInstance();
 
             stopList.Items.Add(new Common.myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/mobil.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"),
                     (nameUnits.UnitName)1, nsc.getAction((nameUnits.UnitName)1)));
 
             stopList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/ramme.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"),
                      (nameUnits.UnitName)8, nsc.getAction((nameUnits.UnitName)8)));
 
             stopList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/vekkerklokke.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"),
                      (nameUnits.UnitName)10, nsc.getAction((nameUnits.UnitName)10)));
 
             stopList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/roykvarsler.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"),
                      (nameUnits.UnitName)2, nsc.getAction((nameUnits.UnitName)2)));
 
             stopList.Items.Add(new myListElement(
-                     (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/innbruddsalarm.png"),
+                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"),
                       (nameUnits.UnitName)3, nsc.getAction((nameUnits.UnitName)3)));
 
             stopList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                     (nameUnits.UnitName)5, nsc.getAction((nameUnits.UnitName)5)));
 
             stopList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                     (nameUnits.UnitName)4, nsc.getAction((nameUnits.UnitName)4)));
 
             stopList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/Lampe.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
                    (nameUnits.UnitName)6, nsc.getAction((nameUnits.UnitName)6)));
 
 
             stopList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/kaffetrakter.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"),
                      (nameUnits.UnitName)9, nsc.getAction((nameUnits.UnitName)9)));
 
             stopList.Items.Add(new myListElement(
-                    (ImageSource)isc.ConvertFromString("C:/Visual Studio 2008/Projects/MasterWPF/quickSilver/img/tv.png"),
+                    (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"),
                    (nameUnits.UnitName)11, nsc.getAction((nameUnits.UnitName)11)));
 
 

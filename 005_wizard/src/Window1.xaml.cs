@@ -248,6 +248,8 @@ namespace wizard
                 myStartUnit.triggerCollection.Add(w);
             }
             myStartUnit.startTriggerList.SelectedItem = cd.StartMle.triggerAct;
+            // The summary page reads the opened rule through start and stop.
+            start = cd.StartMle;
             myStartUnit.button1.IsEnabled = true;
             //stopunit
             myStopUnit.stopList.SelectedItem = cd.StopMle;
@@ -265,6 +267,7 @@ namespace wizard
             // Selecting the saved action re-enables buttonNxt, which refilling actionCollection
             // can have disabled.
             myStopUnit.stopTriggerList.SelectedItem = cd.StopMle.triggerAct;
+            stop = cd.StopMle;
             //setsstate
             myStartUnit.Visibility = System.Windows.Visibility.Hidden;
             myStopUnit.Visibility = System.Windows.Visibility.Hidden;
