@@ -215,7 +215,7 @@ namespace jigsawTest
                             }
                                 else
                                 {
-                                    if (imi2.img.Source.ToString().Contains("1"))
+                                    if (!img.Source.ToString().Contains("1") && imi2.img.Source.ToString().Contains("1"))
                                     {
                                         // Mirror of the source case: a receiver 80 to 130 px right
                                         // of a source and within 25 px vertically snaps to 100 px
@@ -262,9 +262,9 @@ namespace jigsawTest
                 }
                 }
             else { moved = false; };
-            // Dragging an image back over the toolbox removes it and its combo box from the
-            // drawing area; its ImageInfo stays in the shared list.
-            if (canvasLeft < -60)
+            // Dragging a free image back over the toolbox removes it and its combo box from the
+            // drawing area; its ImageInfo stays in the shared list. A snapped pair stays.
+            if (canvasLeft < -60 && !imi.connected)
             {
                 img.ReleaseMouseCapture();
                 DrawCanvas.Children.Remove(imi.cb);
