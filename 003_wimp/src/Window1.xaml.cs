@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
+using System.Linq;
 using wimp.Properties;
 using Common;
 using System.Windows.Media;
@@ -106,11 +107,13 @@ namespace wimp
             {
                 cd = new CompoData();
             }
-            // The stored elements are the same instances held in startCollection and
-            // stopCollection. triggerAct is written onto those shared instances.
-            cd.StartMle = (myListElement)startListBox.SelectedItem;
+            // Each rule stores its own copies of the chosen elements, so the triggerAct written
+            // here is not shared with other rules that use the same device.
+            myListElement startMle = (myListElement)startListBox.SelectedItem;
+            myListElement stopMle = (myListElement)stopListBox.SelectedItem;
+            cd.StartMle = new myListElement(startMle.getImageSource(), startMle.nameEnum, startMle.state);
             cd.StartMle.triggerAct = startListTriggerBox.SelectedItem.ToString();
-            cd.StopMle = (myListElement)stopListBox.SelectedItem;
+            cd.StopMle = new myListElement(stopMle.getImageSource(), stopMle.nameEnum, stopMle.state);
             cd.StopMle.triggerAct = StopActListBox.SelectedItem.ToString();
             // The display text follows the pattern "<start text> <trigger> : <stop text>
             // <action>", for example "A on : B off".
@@ -132,6 +135,8 @@ namespace wimp
         //Nullstiller alt
         private void button2_Click(object sender, RoutedEventArgs e)
         {
+            // Reset also ends editing, so the next add stores a new rule.
+            editing = false;
             resetGUI();
         }
 
@@ -165,19 +170,22 @@ namespace wimp
         //funskjon for å endre i denne composisjonen i en tidligere composisjon 
         void IEdit.SetEdit(CompoData cd)
         {
+            // The next add refills this loaded rule.
+            this.cd = cd;
             // Order matters here. Selecting the start device fills startTriggerCollection, so the
-            // trigger below can be matched. Selecting the trigger enables stopListBox.
-            startListBox.SelectedItem = cd.StartMle;
+            // trigger below can be matched. Selecting the trigger enables stopListBox. The rule
+            // holds copies, so the list's own element for the same device is selected.
+            startListBox.SelectedItem = startCollection.First(m => m.nameEnum == cd.StartMle.nameEnum);
             // editing is still false at this point, so this selection clears the stop device. The
             // stop device is therefore set only after this line.
             startListTriggerBox.SelectedItem = cd.StartMle.triggerAct;
             // Selecting the stop device fills stopActCollection, so the action below can be found
             // and selected.
-            stopListBox.SelectedItem = cd.StopMle;
+            stopListBox.SelectedItem = stopCollection.First(m => m.nameEnum == cd.StopMle.nameEnum);
             StopActListBox.SelectedItem = cd.StopMle.triggerAct;
 
             // This is set after the selections so the loaded stop device is not cleared by the
-            // trigger handler. The next add then refills the loaded CompoData.
+            // trigger handler.
             editing = true;
         }
 
@@ -240,15 +248,17 @@ namespace wimp
                 stopListBox.IsEnabled = false;
                 startTriggerValgt.Content = null;
             }
+            // While editing the stop device is kept, but add waits for a trigger to be chosen.
+            button1.IsEnabled = startListTriggerBox.SelectedIndex != -1 && StopActListBox.SelectedItem != null;
         }
 
         private void StopActListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The add button is enabled only once an action is chosen, since button1_Click reads
-            // all four selections.
+            // The add button is enabled only once an action and a trigger are chosen, since
+            // button1_Click reads all four selections.
             if (StopActListBox.SelectedItem != null)
             {               
-                button1.IsEnabled = true;
+                button1.IsEnabled = startListTriggerBox.SelectedIndex != -1;
                 stopActValgt.Content = StopActListBox.SelectedItem;
             }
             else
