@@ -345,8 +345,8 @@ namespace MasterWPF
                     {
                         if (val.img.Equals(img))
                         {
-                            val.cb.SetValue(Canvas.LeftProperty, canvasLeft + 15);
-                            val.cb.SetValue(Canvas.TopProperty, canvasTop + 123);
+                            val.cb.SetValue(Canvas.LeftProperty, canvasLeft + boundry + 15);
+                            val.cb.SetValue(Canvas.TopProperty, canvasTop + height + 123);
                             break;
                         }
                     }
@@ -446,8 +446,7 @@ namespace MasterWPF
 
         /// <summary>
         /// Repositions every connection touching the icon and then recurses into the icon at the
-        /// other end. count limits the depth, but count-- passes the value before it is
-        /// decremented.
+        /// other end. count limits the depth, so each step passes one less.
         /// </summary>
         private void DrawLines(Image img, int count)
         {
@@ -505,7 +504,7 @@ namespace MasterWPF
 
                     if (count != 0)
                     {
-                        DrawLines(c.getStart(), count--);
+                        DrawLines(c.getStart(), count - 1);
                     }
                 }
                 else
@@ -659,8 +658,8 @@ namespace MasterWPF
 
 
         /// <summary>
-        /// A single simulator window is reused until it is closed. Each connection is reached once
-        /// from its start icon and once from its end icon, so it is added as a rule twice.
+        /// A single simulator window is reused until it is closed. Each connection is reached from
+        /// both its icons, and is added as a rule only from its start icon.
         /// </summary>
         private void button2_Click(object sender, RoutedEventArgs e)
         {
@@ -685,6 +684,8 @@ namespace MasterWPF
 
                 foreach (myLine myL in tempLine)
                 {
+                    if (!myL.getStart().Equals(i.img))
+                        continue;
                     Common.Rules rule = new Common.Rules();
                     rule.actionToReciver = myL.triggerActEnd;
                     rule.trigger = myL.triggerActStart;

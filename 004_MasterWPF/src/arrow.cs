@@ -8,8 +8,7 @@ using System.Windows.Media;
 namespace MasterWPF
 {
     /// <summary>
-    /// Draws a two-stroke arrow head at the end of a connection line into a single shared
-    /// DrawingVisual.
+    /// Draws a two-stroke arrow head at the end of a connection line into its own DrawingVisual.
     /// </summary>
     class Arrow : UserControl
     {
@@ -17,10 +16,9 @@ namespace MasterWPF
         readonly double ArrowLength; // units same as line thickness 
         private Line line;
         /// <summary>
-        /// This DrawingVisual is static, so every arrow re-renders into the same visual and each
-        /// call to RenderOpen replaces whatever was drawn before.
+        /// One visual per arrow, so drawing one arrow does not replace another's head.
         /// </summary>
-        private static DrawingVisual drawingVisual = new DrawingVisual();
+        private DrawingVisual drawingVisual = new DrawingVisual();
 
         public Arrow()
         {
@@ -37,9 +35,9 @@ namespace MasterWPF
         public void Draw(System.Windows.Controls.Canvas canvas, int x1, int y1, int x2, int y2)
         {
             int x, y;
-            // A horizontal line gives a unit step of plus or minus 1 in x and none in y; otherwise
-            // the step is about 10 units long along the line, so slope m = 1 gives dx = dy = 7
-            // after truncation.
+            // The step points from the end back towards the start. A horizontal line gives a unit
+            // step of plus or minus 1 in x and none in y; otherwise the step is about 10 units long
+            // along the line, so slope m = 1 gives dx = dy = 7 or -7 after truncation.
             if (y1 == y2)
             {
                 if (x1 > x2)
@@ -66,7 +64,7 @@ namespace MasterWPF
                 else
                 {
                     double m = (double)(x2 - x1) / (y2 - y1);
-                    double dy = ((double)10) / ((double)Math.Sqrt((double)(1 + m * m)));
+                    double dy = -((double)10) / ((double)Math.Sqrt((double)(1 + m * m)));
                     double dx = m * dy;
                     x = (int)dx;
                     y = (int)dy;
@@ -77,7 +75,7 @@ namespace MasterWPF
 
             // The reference point lies back along the line from the end, and V is the direction
             // the two head strokes point.
-            Point StartPoint = new Point(line.X2 - 15 * x, line.Y1 + y);
+            Point StartPoint = new Point(line.X2 + 15 * x, line.Y2 + 15 * y);
             Point EndPoint = new Point(line.X2, line.Y2);
 
             Vector V = StartPoint - EndPoint;

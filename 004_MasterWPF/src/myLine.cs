@@ -486,7 +486,7 @@ namespace MasterWPF
 
         /// <summary>
         /// Removes all visual parts and clears the global selection, and hides every drop-down, not
-        /// only this arrow's.
+        /// only this arrow's; the arrow also stops listening to the drop-downs.
         /// </summary>
         public void deleteLine()
         {
@@ -511,6 +511,7 @@ namespace MasterWPF
             foreach (ImgBox c in comboboxes)
             {
                 c.cb.Visibility = System.Windows.Visibility.Hidden;
+                c.cb.SelectionChanged -= cb_SelectionChanged;
             }
         }
 
