@@ -139,7 +139,8 @@ namespace wizard
         }
 
         /// <summary>
-        /// Clearing triggerCollection raises this with index -1, which is ignored.
+        /// Clearing triggerCollection raises this with index -1, which disables button1 until a
+        /// trigger is picked again.
         /// </summary>
         private void startTriggerList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -151,6 +152,8 @@ namespace wizard
                 imgLabel.Content = ((myListElement)startList.SelectedItem).getText() + "\n (" + startTriggerList.SelectedItem.ToString() + ")";
 
             }
+            else
+                button1.IsEnabled = false;
         }
 
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -158,13 +159,16 @@ namespace wizard
                         isEditing = false;
                     }
 
-                    
-                        cd.StartMle = (myListElement)myStartUnit.startList.SelectedItem;
-                        cd.StopMle = (myListElement)myStopUnit.stopList.SelectedItem;
+                        // Each saved rule gets its own copies of the chosen elements, so its
+                        // triggerAct is not shared with other rules that use the same unit.
+                        myListElement startMle = (myListElement)myStartUnit.startList.SelectedItem;
+                        myListElement stopMle = (myListElement)myStopUnit.stopList.SelectedItem;
+                        cd.StartMle = new myListElement(startMle.getImageSource(), startMle.nameEnum, startMle.state);
+                        cd.StopMle = new myListElement(stopMle.getImageSource(), stopMle.nameEnum, stopMle.state);
                     
                    
 
-                    // With no selection, triggerAct keeps its earlier value.
+                    // With no selection, triggerAct stays unset.
                     if (myStartUnit.startTriggerList.SelectedItem != null)
                     {
                         cd.StartMle.triggerAct = myStartUnit.startTriggerList.SelectedItem.ToString();
@@ -237,8 +241,8 @@ namespace wizard
         {
             isEditing = true;
             this.cd = cd;
-            //startunit
-            myStartUnit.startList.SelectedItem = cd.StartMle;
+            //startunit; the rule holds copies, so the list's own element for the unit is selected
+            myStartUnit.startList.SelectedItem = myStartUnit.startList.Items.Cast<myListElement>().First(m => m.nameEnum == cd.StartMle.nameEnum);
             myStartUnit.image1.Source = cd.StartMle.img.Source;
             myStartUnit.imgLabel.Content = cd.StartMle.getText() + " " + cd.StartMle.triggerAct; 
             myStartUnit.startTriggerList.IsEnabled = true;
@@ -252,7 +256,7 @@ namespace wizard
             start = cd.StartMle;
             myStartUnit.button1.IsEnabled = true;
             //stopunit
-            myStopUnit.stopList.SelectedItem = cd.StopMle;
+            myStopUnit.stopList.SelectedItem = myStopUnit.stopList.Items.Cast<myListElement>().First(m => m.nameEnum == cd.StopMle.nameEnum);
             myStopUnit.stopTriggerList.IsEnabled = true;
             myStopUnit.buttonNxt.IsEnabled = true;
             myStopUnit.imageStop.Source = cd.StopMle.img.Source;
