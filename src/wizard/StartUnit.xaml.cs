@@ -42,59 +42,59 @@ namespace wizard
 
             startList.Items.Add(new Common.myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"),
-                    (nameUnits.UnitName)1, nsc.getTrigger((nameUnits.UnitName)1)));
+                    nameUnits.UnitName.mobil, nsc.getTrigger(nameUnits.UnitName.mobil)));
 
             startList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"),
-                     (nameUnits.UnitName)8, nsc.getTrigger((nameUnits.UnitName)8)));
+                     nameUnits.UnitName.ramme, nsc.getTrigger(nameUnits.UnitName.ramme)));
 
             startList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"),
-                     (nameUnits.UnitName)10, nsc.getTrigger((nameUnits.UnitName)10)));
+                     nameUnits.UnitName.vekkerklokke, nsc.getTrigger(nameUnits.UnitName.vekkerklokke)));
 
             startList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"),
-                     (nameUnits.UnitName)2, nsc.getTrigger((nameUnits.UnitName)2)));
+                     nameUnits.UnitName.roykvarsler, nsc.getTrigger(nameUnits.UnitName.roykvarsler)));
             startList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"),
-                      (nameUnits.UnitName)3, nsc.getTrigger((nameUnits.UnitName)3)));
+                      nameUnits.UnitName.innbrudd, nsc.getTrigger(nameUnits.UnitName.innbrudd)));
 
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                    (nameUnits.UnitName)5, nsc.getTrigger((nameUnits.UnitName)5)));
+                    nameUnits.UnitName.lysBad, nsc.getTrigger(nameUnits.UnitName.lysBad)));
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                    (nameUnits.UnitName)4, nsc.getTrigger((nameUnits.UnitName)4)));
+                    nameUnits.UnitName.lysSov, nsc.getTrigger(nameUnits.UnitName.lysSov)));
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                    (nameUnits.UnitName)6, nsc.getTrigger((nameUnits.UnitName)6)));
+                    nameUnits.UnitName.lysStue, nsc.getTrigger(nameUnits.UnitName.lysStue)));
 
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/minlok.png"),
-                     (nameUnits.UnitName)7, nsc.getTrigger((nameUnits.UnitName)7)));
+                     nameUnits.UnitName.lokasjon, nsc.getTrigger(nameUnits.UnitName.lokasjon)));
 
 
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"),
-                     (nameUnits.UnitName)9, nsc.getTrigger((nameUnits.UnitName)9)));
+                     nameUnits.UnitName.kaffetrakter, nsc.getTrigger(nameUnits.UnitName.kaffetrakter)));
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/var.png"),
-                     (nameUnits.UnitName)0, nsc.getTrigger((nameUnits.UnitName)0)));
+                     nameUnits.UnitName.var, nsc.getTrigger(nameUnits.UnitName.var)));
 
 
             startList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"),
-                   (nameUnits.UnitName)11, nsc.getTrigger((nameUnits.UnitName)11)));
+                   nameUnits.UnitName.tv, nsc.getTrigger(nameUnits.UnitName.tv)));
 
             startList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/dor.png"),
-                   (nameUnits.UnitName)12, nsc.getTrigger((nameUnits.UnitName)12)));
+                   nameUnits.UnitName.dørklokke, nsc.getTrigger(nameUnits.UnitName.dørklokke)));
         }
 
         /// <summary>

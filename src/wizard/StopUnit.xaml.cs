@@ -28,8 +28,8 @@ namespace wizard
         }
 
         /// <summary>
-        /// Offers fewer units than StartUnit. UnitName 7, 0 and 12 have no entry here, so they can
-        /// start a rule but never act in one.
+        /// Offers fewer units than StartUnit. lokasjon, var and dørklokke have no entry here, so
+        /// they can start a rule but never act in one.
         /// </summary>
         private void initState(ImageSourceConverter isc)
         {
@@ -37,44 +37,44 @@ namespace wizard
 
             stopList.Items.Add(new Common.myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/mobil.png"),
-                    (nameUnits.UnitName)1, nsc.getAction((nameUnits.UnitName)1)));
+                    nameUnits.UnitName.mobil, nsc.getAction(nameUnits.UnitName.mobil)));
 
             stopList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/ramme.png"),
-                     (nameUnits.UnitName)8, nsc.getAction((nameUnits.UnitName)8)));
+                     nameUnits.UnitName.ramme, nsc.getAction(nameUnits.UnitName.ramme)));
 
             stopList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/vekkerklokke.png"),
-                     (nameUnits.UnitName)10, nsc.getAction((nameUnits.UnitName)10)));
+                     nameUnits.UnitName.vekkerklokke, nsc.getAction(nameUnits.UnitName.vekkerklokke)));
 
             stopList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/roykvarsler.png"),
-                     (nameUnits.UnitName)2, nsc.getAction((nameUnits.UnitName)2)));
+                     nameUnits.UnitName.roykvarsler, nsc.getAction(nameUnits.UnitName.roykvarsler)));
 
             stopList.Items.Add(new myListElement(
                      (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/innbruddsalarm.png"),
-                      (nameUnits.UnitName)3, nsc.getAction((nameUnits.UnitName)3)));
+                      nameUnits.UnitName.innbrudd, nsc.getAction(nameUnits.UnitName.innbrudd)));
 
             stopList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                    (nameUnits.UnitName)5, nsc.getAction((nameUnits.UnitName)5)));
+                    nameUnits.UnitName.lysBad, nsc.getAction(nameUnits.UnitName.lysBad)));
 
             stopList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                    (nameUnits.UnitName)4, nsc.getAction((nameUnits.UnitName)4)));
+                    nameUnits.UnitName.lysSov, nsc.getAction(nameUnits.UnitName.lysSov)));
 
             stopList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/Lampe.png"),
-                   (nameUnits.UnitName)6, nsc.getAction((nameUnits.UnitName)6)));
+                   nameUnits.UnitName.lysStue, nsc.getAction(nameUnits.UnitName.lysStue)));
 
 
             stopList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/kaffetrakter.png"),
-                     (nameUnits.UnitName)9, nsc.getAction((nameUnits.UnitName)9)));
+                     nameUnits.UnitName.kaffetrakter, nsc.getAction(nameUnits.UnitName.kaffetrakter)));
 
             stopList.Items.Add(new myListElement(
                     (ImageSource)isc.ConvertFromString("pack://siteoforigin:,,,/img/tv.png"),
-                   (nameUnits.UnitName)11, nsc.getAction((nameUnits.UnitName)11)));
+                   nameUnits.UnitName.tv, nsc.getAction(nameUnits.UnitName.tv)));
 
 
         }
