@@ -83,7 +83,7 @@ namespace wizard
         /// buttonNxt is only enabled while an action is selected, so both lists hold a choice here.
         /// Setting win.stop also notifies the summary page before the switch.
         /// </summary>
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void buttonNxt_Click(object sender, RoutedEventArgs e)
         {
             win.stop = (myListElement)stopList.SelectedItem;
             win.setState(Window1.STOP_SUMUP);
@@ -99,10 +99,9 @@ namespace wizard
         }
 
         /// <summary>
-        /// Handles stopList despite its name, as wired in the XAML. An index of -1 comes from
-        /// newButton_Click clearing the selection.
+        /// An index of -1 comes from newButton_Click clearing the selection.
         /// </summary>
-        private void startList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void stopList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (stopList.SelectedIndex != -1)
             {
@@ -138,10 +137,10 @@ namespace wizard
         }
 
         /// <summary>
-        /// Handles stopTriggerList. Next stays enabled only while an action is selected; index -1
-        /// arrives when the actions are refilled or cleared.
+        /// Next stays enabled only while an action is selected; index -1 arrives when the actions
+        /// are refilled or cleared.
         /// </summary>
-        private void startTriggerList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void stopTriggerList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (stopTriggerList.SelectedIndex != -1)
             {
