@@ -117,38 +117,36 @@ namespace jigsawTest
             { 
             // GetPosition with null gives the pointer relative to the window root, so this offset
             // is independent of which canvas holds the image.
-            mouseCurrent = e.GetPosition((System.Windows.IInputElement)null);
-            // Despite the names, Top holds the horizontal value and Left the vertical one, and
-            // they are passed to moveAdrawingImg in that order.
-            Top = mouseCurrent.X - canvasLeft;
-            Left= mouseCurrent.Y- canvasTop;
-            Image imgg = (Image)sender;
-            if (move && ToolCanvas.Children.Contains(imgg))
+            mouseCurrent = e.GetPosition(null);
+            Left = mouseCurrent.X - canvasLeft;
+            Top= mouseCurrent.Y- canvasTop;
+            Image img = (Image)sender;
+            if (move && ToolCanvas.Children.Contains(img))
             {
-                Top = e.GetPosition(imgg).X;
-                Left = e.GetPosition(imgg).Y;
+                Left = e.GetPosition(img).X;
+                Top = e.GetPosition(img).Y;
                 //SetTop and left fra midtpunktet
-                imgg.SetValue(Canvas.LeftProperty, canvasLeft + (Top - 30));
-                imgg.SetValue(Canvas.TopProperty, canvasTop + (Left - 30));
+                img.SetValue(Canvas.LeftProperty, canvasLeft + (Left - 30));
+                img.SetValue(Canvas.TopProperty, canvasTop + (Top - 30));
                 // ToolCanvas is 240 wide, so once the icon's left edge passes 223 it is treated as
                 // dropped on the drawing area and a copy is made there.
                 if ((canvasLeft) > 223)
                 {
-                    createDrawingImg(e, imgg);
+                    createDrawingImg(e, img);
                 }
                                        
             }
-            else if (DrawCanvas.Children.Contains(imgg))
+            else if (DrawCanvas.Children.Contains(img))
             {
-                imgg = moveAdrawingImg(Top, Left, imgg);
+                img = moveAdrawingImg(Left, Top, img);
                 
             }
             // img is null after moveAdrawingImg deleted the image, so the stored offsets are not
             // read from a removed element.
-            if (imgg!=null)
+            if (img!=null)
             {
-                canvasLeft = Canvas.GetLeft(imgg);
-                canvasTop = Canvas.GetTop(imgg);
+                canvasLeft = Canvas.GetLeft(img);
+                canvasTop = Canvas.GetTop(img);
             }
             }
         }
