@@ -259,7 +259,7 @@ namespace jigsawTest
                     imi.cb.SetValue(Canvas.TopProperty, (canvasTop + (Top + 50)));
                 }
                 }
-            else { moved = false; };
+            else { moved = false; }
             // Dragging a free image back over the toolbox removes it and its combo box from the
             // drawing area; its ImageInfo stays in the shared list. A snapped pair stays.
             if (canvasLeft < -60 && !imi.connected)
@@ -438,7 +438,7 @@ namespace jigsawTest
                 imi4.cb.SelectedItem=settAksjon;
             }
             imi4.cb.Width = 80;
-            imi4.cb.Background = System.Windows.Media.Brushes.White; ;
+            imi4.cb.Background = System.Windows.Media.Brushes.White;
             imi4.cb.Visibility = System.Windows.Visibility.Visible;
             // Initial combo box position is relative to the drag offset at creation; moving or
             // snapping repositions it afterwards.
