@@ -135,7 +135,6 @@ namespace MasterWPF
             tempLine = new Line();
             grayOutMove = new RadialGradientBrush();
             droppshadow = new System.Windows.Media.Effects.DropShadowBitmapEffect();
-            comboboxes = new List<ImgBox>();
 
             // Moving the label to index 0 lets the later Insert(1, ...) calls place lines just
             // above it and below the icons.
@@ -450,7 +449,7 @@ namespace MasterWPF
         /// </summary>
         private void DrawLines(Image img, int count)
         {
-            cList = connections.getConnections((Image)img);
+            cList = connections.getConnections(img);
 
             
             int dy1 = 35;

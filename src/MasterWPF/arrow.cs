@@ -55,7 +55,7 @@ namespace MasterWPF
                 if (y1 > y2)
                 {
                     double m = (double)(x1 - x2) / (y1 - y2);
-                    double dy = ((double)10) / ((double)Math.Sqrt((double)(1 + m * m)));
+                    double dy = 10 / Math.Sqrt(1 + m * m);
                     double dx = m * dy;
 
                     x = (int)dx;
@@ -64,7 +64,7 @@ namespace MasterWPF
                 else
                 {
                     double m = (double)(x2 - x1) / (y2 - y1);
-                    double dy = -((double)10) / ((double)Math.Sqrt((double)(1 + m * m)));
+                    double dy = -10 / Math.Sqrt(1 + m * m);
                     double dx = m * dy;
                     x = (int)dx;
                     y = (int)dy;
@@ -93,8 +93,8 @@ namespace MasterWPF
             rotation.Rotate(-ArrowAngle / 2);
             Point P2 = EndPoint + ArrowLength* V * rotation;
 
-            dc.DrawLine((Pen)Application.Current.MainWindow.FindResource("myPen"), EndPoint, new Point(P1.X, P1.Y));
-            dc.DrawLine((Pen)Application.Current.MainWindow.FindResource("myPen"), EndPoint, new Point(P2.X, P2.Y));
+            dc.DrawLine((Pen)Application.Current.MainWindow.FindResource("myPen"), EndPoint, P1);
+            dc.DrawLine((Pen)Application.Current.MainWindow.FindResource("myPen"), EndPoint, P2);
                 
             dc.Close();
             // The arrow is added only once and at index 1, so it stays below the later children;
