@@ -2,8 +2,6 @@ using System.Windows;
 
 namespace wimp
 {
-    using System.Windows;
-
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>

@@ -117,9 +117,9 @@ namespace wimp
             cd.StopMle.triggerAct = StopActListBox.SelectedItem.ToString();
             // The display text follows the pattern "<start text> <trigger> : <stop text>
             // <action>", for example "A on : B off".
-            cd.comp = (((myListElement)startListBox.SelectedItem).getText()) + " "
+            cd.comp = startMle.getText() + " "
                     + startListTriggerBox.SelectedItem.ToString() + " : "
-                    + ((myListElement)stopListBox.SelectedItem).getText() + " "
+                    + stopMle.getText() + " "
                     + StopActListBox.SelectedItem.ToString();
             savedelements.addComposistion(cd);
             // resetGUI runs before savedelements is re-enabled. Clearing the start selection does
