@@ -3,8 +3,6 @@ using System.Windows.Controls;
 
 
 namespace Common {
-    using global::Common.Properties;
-
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>

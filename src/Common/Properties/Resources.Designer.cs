@@ -3,7 +3,7 @@ namespace Common.Properties {
     ///   Et strengt typet ressourceklasse for oppslag etter lokaliserte strenger osv.
     /// </summary>
     // Denne klassen ble generert med klassen StronglyTypedResourceBuilder
-    // -klassen via et verktøy som Klasse med offentlig struktur or WriteCodeDom.
+    // -klassen via et verktøy som ResGen eller Visual Studio.
     // For å legge til eller fjerne et medlem, må du redigere .ResX-filen og deretter kjøre ResGen
     // med /str-alternativet, eller du må opprette Visual Studio-prosjektet på nytt.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
