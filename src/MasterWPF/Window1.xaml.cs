@@ -384,8 +384,6 @@ namespace MasterWPF
                                     if (!val.Name.Contains("frame"))
                                     {
                                         //Calculate size
-                                        double mouseCurrentX = mouseCurrent.X;
-                                        double mouseCurrentY = mouseCurrent.Y;
                                         double left = Canvas.GetLeft(val);
                                         double widthSize = val.Width + left;
 
@@ -395,7 +393,7 @@ namespace MasterWPF
                                         // The first icon under the pointer decides the target, and
                                         // the break stops the scan so a later icon cannot reset
                                         // the frames.
-                                        if ((mouseCurrentX > left && mouseCurrentX < widthSize && mouseCurrentY > top && mouseCurrentY < heightSize))
+                                        if ((mouseCurrent.X > left && mouseCurrent.X < widthSize && mouseCurrent.Y > top && mouseCurrent.Y < heightSize))
                                         {
                                             // Valid targets exclude the start icon, "Lokasjon",
                                             // "Vær" and names containing "image"; "Dør" is always

@@ -332,8 +332,7 @@ namespace jigsawTest
             imi2.img = newImg;
             // The combo box is attached before the replayed move, since a move that snaps the copy
             // to a receiver places its combo box too.
-            ComboBox cb = new ComboBox();
-            imi2.cb = cb;
+            imi2.cb = new ComboBox();
             imi2.cb.SelectionChanged += new SelectionChangedEventHandler(cb_SelectionChanged);
             FindStates(imi2, img.Name);
             // Capture moves to the copy and a move is replayed right away so the copy jumps under
